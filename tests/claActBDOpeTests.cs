@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using dllActualizaBDOpe;
 using Microsoft.Data.Sqlite;
 using SqlServerStandIn;
 using Xunit;

@@ -87,7 +87,7 @@ namespace SqlServerStandIn
 						}
 						Enviar(stmCliente, vecRespuesta);
 					}
-				} catch (Exception ex) when (ex is IOException || ex is EndOfStreamException) {
+				} catch (IOException) {
 					// El cliente cerró la conexión.
 				}
 			}
