@@ -1130,7 +1130,7 @@ namespace dllActualizaBDOpe
 				strVersion = "ALTER TABLE OpePrm ADD OpePrm_IdePrv char(5)";
 				Actualiza_BDOpe();
 
-				strVersion = "UPDATE OpeCli SET OpeCli_EnvEma = " + PreparaStr("1");
+				strVersion = "UPDATE OpeCli SET OpeCli_EnvEma = " + PreparaStr("1") + " WHERE OpeCli_EnvEma IS NULL";
 				Actualiza_BDOpe();
 
 				strVersion = "ALTER TABLE OpePrm ADD OpePrm_PrmVarios text";

@@ -63,6 +63,17 @@ namespace dllActualizaBDOpe.Tests
 		}
 
 		[Fact]
+		public void Verifica_Version_Del_Paso_36_Al_37_Respeta_OpeCli_EnvEma() {
+			string strConexion = Preparar_BD(
+				"CREATE TABLE OpeVersion (OpeVersion_Vector char(100)); INSERT INTO OpeVersion VALUES ('" + new string('1', 36) + new string('0', 64) + "');" +
+				"CREATE TABLE OpeCli (OpeCli_Cve char(5) PRIMARY KEY, OpeCli_EnvEma char(1)); INSERT INTO OpeCli VALUES ('C1', '0'), ('C2', '1'), ('C3', NULL)");
+
+			new claActBDOpe(strConexion).Verifica_Version();
+
+			Assert.Equal("C1 0,C2 1,C3 1", Ejecutar_SQLite("SELECT group_concat(OpeCli_Cve || ' ' || OpeCli_EnvEma) FROM (SELECT * FROM OpeCli ORDER BY OpeCli_Cve)"));
+		}
+
+		[Fact]
 		public void Verifica_Version_Crea_OpeVersion_Donde_Falta() {
 			string strConexion = Preparar_BD("CREATE TABLE OpeDoc (OpeDoc_Cve char(12) PRIMARY KEY)");
 
