@@ -489,7 +489,7 @@ namespace dllActualizaBDOpe
 				Actualiza_BDOpe();
 				strVersion = "ALTER TABLE OpePrm ADD OpePrm_Iva3 decimal (18,4)";
 				Actualiza_BDOpe();
-				strVersion = "UPDATE OpePrm SET OpePrm_Iva0 = " + PreparaStr(16.ToString()) + " ,OpePrm_Iva1 = " + PreparaStr(11.ToString()) + " ,OpePrm_Iva2 = " + PreparaStr(0.ToString()) + " ,OpePrm_Iva3 = " + PreparaStr(0.ToString()) + " WHERE OpePrm_Cve = " + PreparaStr("0001");
+				strVersion = "UPDATE OpePrm SET OpePrm_Iva0 = " + PreparaStr("16") + " ,OpePrm_Iva1 = " + PreparaStr("11") + " ,OpePrm_Iva2 = " + PreparaStr("0") + " ,OpePrm_Iva3 = " + PreparaStr("0") + " WHERE OpePrm_Cve = " + PreparaStr("0001");
 				Actualiza_BDOpe();
 				strVersion = "ALTER TABLE OpeCli ADD OpeCli_Num char(10)";
 				Actualiza_BDOpe();
@@ -1140,7 +1140,7 @@ namespace dllActualizaBDOpe
 
 				strVersion = "ALTER TABLE OpeFol ADD OpeFol_FolEti int ";
 				Actualiza_BDOpe();
-				strVersion = "UPDATE OpeFol SET OpeFol_FolEti = " + PreparaStr(0.ToString());
+				strVersion = "UPDATE OpeFol SET OpeFol_FolEti = " + PreparaStr("0");
 				Actualiza_BDOpe();
 
 				strVersion = "CREATE PROCEDURE [dbo].[sp_FolioEti] AS Declare @New_Folio as int SET TRANSACTION ISOLATION LEVEL SERIALIZABLE BEGIN TRANSACTION UPDATE OpeFol SET OpeFol_FolEti =  OpeFol_FolEti+1 SELECT OpeFol_FolEti FROM OpeFol COMMIT TRANSACTION";
